@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -27,7 +26,7 @@ namespace UnityEngine
 			return component;
 		}
 
-		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
+		public T GetComponent<T> () where T : Component => (T)components.Find (c => c is T);
 
 		public void SetActive (bool value)
 		{
@@ -51,7 +50,7 @@ namespace UnityEngine
 	public struct Vector2
 	{
 		public float x, y;
-		public Vector2 (float x, float y) { this.x = x; this.y = y; }
+		public Vector2 (float x, float y) => (this.x, this.y) = (x, y);
 	}
 
 	public class AudioClip { }
