@@ -66,6 +66,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 		orgPos = msnPanel.transform.position;
+		lastMSg = gameMsgs.text;
 			msnPanel.gameObject.SetActive(true);
 		StartCoroutine(HideMsnBrfLate());
 
@@ -85,9 +86,9 @@ public class GameManager : MonoBehaviour {
 	public void ShowMsnBriefing()
 	{
 		gameMsgs.text = string.Empty;
-		// Shows the stored briefing text, which replaces any text set just before the call.
-		// KilledPerson's message is therefore overwritten by lastMSg.
+		// Shows the stored briefing text, lastMSg, and hides it again 7 seconds later.
 		gameMsgs.text = lastMSg;
+		msnPanel.gameObject.SetActive (true);
 		StartCoroutine(HideMsnBrfLate());
 	}
 
@@ -232,7 +233,7 @@ public class GameManager : MonoBehaviour {
 
 	public void KilledPerson ()
 	{
-		gameMsgs.text = "Oh no.. You hit a person";
+		lastMSg = "Oh no.. You hit a person";
 		ShowMsnBriefing ();
 	}
 
