@@ -1,4 +1,4 @@
-// Stand-in for the maker's ad service: it shows no ad and only tells on the console which one was asked for.
+// Stand-in for the maker's ad service: it shows no ad, it prints which one was asked for.
 using System;
 
 public class DraverelTechAds {

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine, not Unity: the members that GameManager calls, plus what the example
-// needs to act as the engine (objects made by name, SendMessage, Engine's frame loop). It draws
-// nothing: it tells on the console, a line each, what a player would see.
+// Stand-in for the Unity engine, not Unity: the members GameManager calls and a frame loop. It draws
+// nothing: it prints what a player would see.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,21 +7,18 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public class GameObject
-	{
+	public class GameObject {
 		public string name;
-		// A new object starts hidden, as a scene's panels are saved.
+		// Starts hidden, as a scene's panels are saved.
 		public bool activeSelf { get; private set; }
-		List<Component> components = new List<Component> ();
+		List<Component> components = new ();
 
-		public GameObject (string name) { this.name = name; }
+		public GameObject (string name) => this.name = name;
 
 		public T AddComponent<T> () where T : Component, new ()
 		{
 			T component = new T { gameObject = this };
 			components.Add (component);
-			if (component is MonoBehaviour behaviour)
-				Engine.behaviours.Add (behaviour);
 			return component;
 		}
 
@@ -36,46 +32,38 @@ namespace UnityEngine
 		}
 	}
 
-	public class Component
-	{
+	public class Component {
 		public GameObject gameObject;
 	}
 
-	public class RectTransform : Component
-	{
+	public class RectTransform : Component {
 		public Vector2 position;
 		public RectTransform transform => this;
 	}
 
-	public struct Vector2
-	{
-		public float x, y;
-		public Vector2 (float x, float y) => (this.x, this.y) = (x, y);
+	public struct Vector2 {
+		public Vector2 (float x, float y) { }
 	}
 
 	public class AudioClip { }
 	public class AudioSource { }
 
-	public class Animator : Component
-	{
+	public class Animator : Component {
 		public void Play (string stateName) => Console.WriteLine (gameObject.name + " plays " + stateName);
 	}
 
-	public static class Time
-	{
+	public static class Time {
 		public static float timeScale = 1, deltaTime;
 	}
 
-	public static class Mathf
-	{
+	public static class Mathf {
 		public static int FloorToInt (float f) => (int)Math.Floor (f);
 	}
 
-	public static class PlayerPrefs
-	{
-		static Dictionary<string, int> ints = new Dictionary<string, int> ();
+	public static class PlayerPrefs {
+		static Dictionary<string, int> ints = new ();
 
-		public static int GetInt (string key, int defaultValue = 0) => ints.TryGetValue (key, out int value) ? value : defaultValue;
+		public static int GetInt (string key, int defaultValue = 0) => ints.GetValueOrDefault (key, defaultValue);
 
 		public static void SetInt (string key, int value)
 		{
@@ -84,14 +72,14 @@ namespace UnityEngine
 		}
 	}
 
-	public class WaitForSeconds
-	{
+	public class WaitForSeconds {
 		internal float seconds;
-		public WaitForSeconds (float seconds) { this.seconds = seconds; }
+		public WaitForSeconds (float seconds) => this.seconds = seconds;
 	}
 
-	public class MonoBehaviour : Component
-	{
+	public class MonoBehaviour : Component {
+		public MonoBehaviour () => Engine.behaviours.Add (this);
+
 		public void StartCoroutine (IEnumerator routine) => Engine.Resume (routine);
 
 		public void Invoke (string methodName, float time) => StartCoroutine (Later (methodName, time));
@@ -115,10 +103,9 @@ namespace UnityEngine
 	}
 
 	// The frame loop that Unity keeps to itself: frames of 1/8 s, in scaled time.
-	public static class Engine
-	{
-		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour> ();
-		static List<(IEnumerator routine, float at)> waiting = new List<(IEnumerator, float)> ();
+	public static class Engine {
+		internal static List<MonoBehaviour> behaviours = new ();
+		internal static List<(IEnumerator routine, float at)> waiting = new ();
 		static float time;
 
 		internal static void Resume (IEnumerator routine)
@@ -132,7 +119,7 @@ namespace UnityEngine
 			for (float t = 0; t < seconds; t += 0.125f) {
 				Time.deltaTime = 0.125f * Time.timeScale;
 				time += Time.deltaTime;
-				// Routines started during this frame's Updates wait for the next frame.
+				// Routines started by this frame's Updates wait for the next frame.
 				var due = waiting.FindAll (wait => wait.at <= time);
 				foreach (MonoBehaviour behaviour in behaviours)
 					behaviour.SendMessage ("Update");
@@ -142,24 +129,16 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		internal static void EndScene ()
-		{
-			behaviours.Clear ();
-			waiting.Clear ();
-		}
 	}
 }
 
 namespace UnityEngine.UI
 {
-	public class Text : Component
-	{
+	public class Text : Component {
 		string value;
 
-		public string text
-		{
-			get { return value; }
+		public string text {
+			get => value;
 			set {
 				if (value != this.value)
 					Console.WriteLine (gameObject.name + ": " + value);
@@ -173,11 +152,11 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.SceneManagement
 {
-	public static class SceneManager
-	{
+	public static class SceneManager {
 		public static void LoadScene (string sceneName)
 		{
-			Engine.EndScene ();
+			Engine.behaviours.Clear ();
+			Engine.waiting.Clear ();
 			Console.WriteLine ("scene " + sceneName);
 		}
 	}
