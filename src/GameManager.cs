@@ -124,9 +124,10 @@ public class GameManager : MonoBehaviour {
 	{
 		dialLevelComplete.SetActive (false);
         FadeScreen();
-        // Level and UnlockLevel both go up by one, before the Loading scene starts.
+        // Level goes up by one, and UnlockLevel when Level passes it, before the Loading scene starts.
         Preferences.Instance.Level++;
-		Preferences.Instance.UnlockLevel++;
+		if (Preferences.Instance.Level > Preferences.Instance.UnlockLevel)
+			Preferences.Instance.UnlockLevel++;
 		SceneManager.LoadScene("Loading");
 	}
 

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, not Unity: the members GameManager calls and a frame loop. It draws
-// nothing: it prints what a player would see.
+// Stand-in for the Unity engine, not Unity: the members GameManager calls and a frame loop. It
+// prints what a player would see.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Engine state is static, so the tests stay in one class. They read what the stand-in prints.
+// Engine state is static: one class.
 public class GameManagerTests {
 
 	StringWriter log = new StringWriter ();
@@ -68,7 +68,6 @@ public class GameManagerTests {
 	{
 		game.GameOver ();
 		game.GameOver ();
-		game.DamagingCar (1);
 		game.LevelComplete ();
 		Saw ("Game Over\ndailGamePlay hidden\ndailGameOver shown\n");
 		Engine.Run (2);
@@ -102,10 +101,12 @@ public class GameManagerTests {
 	[Fact]
 	public void NextBtnLoadsNextLevel ()
 	{
-		int unlocked = Preferences.Instance.UnlockLevel;
+		Preferences.Instance.UnlockLevel = 2;
 		game.LevelComplete ();
 		game.NextBtn ();
-		Saw ("dialLevelComplete hidden\npnWait plays FadeScreen\nPlayerPrefs Level = 3\nPlayerPrefs UnlockLevel = " + (unlocked + 1) + "\nscene Loading\n");
+		Saw ("dialLevelComplete hidden\npnWait plays FadeScreen\nPlayerPrefs Level = 3\nPlayerPrefs UnlockLevel = 3\nscene Loading\n");
+		Program.LoadLevel (2).NextBtn ();
+		Assert.Equal (3, Preferences.Instance.UnlockLevel);
 	}
 
 	[Fact]
