@@ -28,7 +28,7 @@ public class GameManager : MonoBehaviour {
 	private Image playerHealth;
 	private float currentHealth;
 	private float totalHealth;
-	private string lastMSg;
+	private string lastMsg;
 
     public AudioClip btnSound;
     private AudioSource _audiosrc;
@@ -66,7 +66,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 		orgPos = msnPanel.transform.position;
-		lastMSg = gameMsgs.text;
+		lastMsg = gameMsgs.text;
 			msnPanel.gameObject.SetActive(true);
 		StartCoroutine(HideMsnBrfLate());
 
@@ -86,8 +86,8 @@ public class GameManager : MonoBehaviour {
 	public void ShowMsnBriefing()
 	{
 		gameMsgs.text = string.Empty;
-		// Shows the stored briefing text, lastMSg, and hides it again 7 seconds later.
-		gameMsgs.text = lastMSg;
+		// Shows the stored briefing text, lastMsg, and hides it again 7 seconds later.
+		gameMsgs.text = lastMsg;
 		msnPanel.gameObject.SetActive (true);
 		StartCoroutine(HideMsnBrfLate());
 	}
@@ -234,7 +234,7 @@ public class GameManager : MonoBehaviour {
 
 	public void KilledPerson ()
 	{
-		lastMSg = "Oh no.. You hit a person";
+		lastMsg = "Oh no.. You hit a person";
 		ShowMsnBriefing ();
 	}
 
